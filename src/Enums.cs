@@ -1,0 +1,35 @@
+public enum ActionTypes
+{
+	colorObject,
+	rotation,
+	translate,
+	playSound,
+	rotateTo,
+	animation,
+}
+
+public enum AnimalType
+{
+	bird,
+	snake,
+}
+
+public enum IMGFormat
+{
+	Tga,
+	Jpg,
+}
+
+public enum TypesOfAnimals
+{
+	Spiders,
+	Rabbits,
+}
+
+public enum animalBehaviour
+{
+	stop,
+	walk,
+	fight,
+	die,
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+public class openScene : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	IEnumerator game(){ 
+		yield return new WaitForSeconds(3);
+		Application.LoadLevel("TEST");
+	}
+}
