@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 public enum AnimalType{
-    crocodile,snake,bird
+    crocodile,snake,bird,scarabe
 }
 
 public class AnimationListControl : MonoBehaviour {

@@ -118,7 +118,7 @@ public class AnimationSc : MonoBehaviour
             {
                 continue;
             }
-            else if (act.type == ActionTypes.color)
+            else if (act.type == ActionTypes.colorObject)
             {
                 for (int i = 0; i < act.objects_1.Count; i++)
                 {
@@ -184,7 +184,7 @@ public class AnimationSc : MonoBehaviour
                         StartCoroutine(staticRotation(actionList[Index].objects_1, actionList[Index].DirectionOfRotation, actionList[Index].clip, 2.0f));
                     }
                 }
-                else if (actionList[Index].type == ActionTypes.color)
+                else if (actionList[Index].type == ActionTypes.colorObject)
                 {
                     StartCoroutine(ColorObject(actionList[Index].durationOfColor, actionList[Index].waitBeforeStartColoring));
                 }
@@ -418,7 +418,7 @@ public class AnimationSc : MonoBehaviour
 
     void nextAction()
     {
-        if (actionList[Index].type == ActionTypes.color)
+        if (actionList[Index].type == ActionTypes.colorObject)
         {
             actionList[Index].BackColor = false;
 

@@ -8,12 +8,6 @@ public enum ActionTypes
 	animation,
 }
 
-public enum AnimalType
-{
-	bird,
-	snake,
-}
-
 public enum IMGFormat
 {
 	Tga,

@@ -113,7 +113,7 @@ public class EscalatorAI : MonoBehaviour {
 
         speed = agent.velocity.magnitude;
 
-        if(animalType == TypesOfAnimals.Scorpions)
+        if(animalType == TypesOfAnimals.Spiders)
         {
             gameObject.animation["spider_walk"].speed = speed;
         }
@@ -130,7 +130,7 @@ public class EscalatorAI : MonoBehaviour {
 
         if (!disappear)
         {
-            if (animalType == TypesOfAnimals.Scorpions)
+            if (animalType == TypesOfAnimals.Spiders)
             {
                 InvokeRepeating("LaunchProjectile", 2, 5);
             }
@@ -187,7 +187,7 @@ public class EscalatorAI : MonoBehaviour {
                         behaviour = animalBehaviour.stop;
                     }
 
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                 {
                     gameObject.animation["spider_walk"].speed = speed;
                 }
@@ -216,7 +216,7 @@ public class EscalatorAI : MonoBehaviour {
                 {
                     agent.SetDestination(gameObject.transform.position);
 
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                 {
                     animation["spider_die"].wrapMode = WrapMode.ClampForever;
                     animation.Play("spider_die");
@@ -257,7 +257,7 @@ public class EscalatorAI : MonoBehaviour {
 
     void Sacre()
     {
-        if (animalType == TypesOfAnimals.Scorpions)
+        if (animalType == TypesOfAnimals.Spiders)
         {
             CancelInvoke();
             agent.speed = 10;
@@ -274,7 +274,7 @@ public class EscalatorAI : MonoBehaviour {
         float theta = Random.value * Mathf.PI * 2;
         Vector3 result = new Vector3(Mathf.Sin(theta), 0, Mathf.Cos(theta) * 0.05f);
 
-        if (animalType == TypesOfAnimals.Scorpions)
+        if (animalType == TypesOfAnimals.Spiders)
         {
             GameObject.Find(entranceName).transform.position = result * Random.Range(5, 10);
         }
@@ -294,7 +294,7 @@ public class EscalatorAI : MonoBehaviour {
 
     void LaunchProjectile()
     {
-        if(animalType == TypesOfAnimals.Scorpions)
+        if(animalType == TypesOfAnimals.Spiders)
         {
             agent.speed = Random.Range(2,5);
         }
@@ -307,7 +307,7 @@ public class EscalatorAI : MonoBehaviour {
         float theta = Random.value * Mathf.PI * 2;
         Vector3 result = new Vector3(Mathf.Sin(theta), 0, Mathf.Cos(theta)*0.1f);
 
-        if (animalType == TypesOfAnimals.Scorpions)
+        if (animalType == TypesOfAnimals.Spiders)
         {
             GameObject.Find(entranceName).transform.position = result * Random.Range(15, 25);
         }
@@ -334,7 +334,7 @@ public class EscalatorAI : MonoBehaviour {
         int i = Random.Range(3, 8);
         entranceName = name;
         gameObject.layer = i;
-        if (animalType == TypesOfAnimals.Scorpions)
+        if (animalType == TypesOfAnimals.Spiders)
         {
             agent.speed = Random.Range(1, 3);
         }
@@ -352,7 +352,7 @@ public class EscalatorAI : MonoBehaviour {
         {
             scareRabbit();
         }
-        if (animalType == TypesOfAnimals.Scorpions)
+        if (animalType == TypesOfAnimals.Spiders)
         {
             float change = Random.Range(0.0f, 1.0f);
             if (change > 0.3f)
@@ -366,7 +366,7 @@ public class EscalatorAI : MonoBehaviour {
                 float theta = Random.value * Mathf.PI * 2;
                 Vector3 result = new Vector3(Mathf.Sin(theta), 0, Mathf.Cos(theta));
 
-                if (animalType == TypesOfAnimals.Scorpions)
+                if (animalType == TypesOfAnimals.Spiders)
                 {
                     GameObject.Find(entranceName).transform.position = result * Random.Range(5, 10);
                 }
@@ -405,7 +405,7 @@ public class EscalatorAI : MonoBehaviour {
             switch (i)
             {
                 case 0:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_attack1"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_attack1");
@@ -420,7 +420,7 @@ public class EscalatorAI : MonoBehaviour {
                     }
                     break;
                 case 1:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_attack2"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_attack2");
@@ -436,7 +436,7 @@ public class EscalatorAI : MonoBehaviour {
 
                     break;
                 case 2:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_jump complete"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_jump complete");
@@ -451,7 +451,7 @@ public class EscalatorAI : MonoBehaviour {
 
                     break;
                 case 3:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_dodge"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_dodge");
@@ -468,7 +468,7 @@ public class EscalatorAI : MonoBehaviour {
 
                     break;
                 case 4:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_hit"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_hit");
@@ -482,7 +482,7 @@ public class EscalatorAI : MonoBehaviour {
                     }
                     break;
                 case 5:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_web doing"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_web doing");
@@ -496,7 +496,7 @@ public class EscalatorAI : MonoBehaviour {
                     }
                     break;
                 case 6:
-                    if (animalType == TypesOfAnimals.Scorpions)
+                    if (animalType == TypesOfAnimals.Spiders)
                     {
                         animation["spider_die"].wrapMode = WrapMode.ClampForever;
                         animation.Play("spider_die");
@@ -541,7 +541,7 @@ public class EscalatorAI : MonoBehaviour {
     {
         yield return new WaitForSeconds(wait);
         OnClick = false;
-        if(animalType == TypesOfAnimals.Scorpions)
+        if(animalType == TypesOfAnimals.Spiders)
             {
                 animation["spider_walk"].wrapMode = WrapMode.Loop;
                 animation.Play("spider_walk");

@@ -28,7 +28,7 @@ public class Shadow : MonoBehaviour {
 			if(bird.behaviour == animalBehaviour.walk){
 				FadeIt(0);
 			}
-			else if(bird.behaviour == animalBehaviour.idel){
+			else if(bird.behaviour == animalBehaviour.stop){
 				FadeIt(0.5f);
 			}
 		}

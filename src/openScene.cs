@@ -5,7 +5,7 @@ public class openScene : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		StartCoroutine(game());
 	}
 	
 	// Update is called once per frame
