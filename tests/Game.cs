@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,8 +23,21 @@ public class Game
 		return this;
 	}
 
+	/// <summary>Plays frames until the condition holds; false if it never did within the time.</summary>
+	public bool Until(System.Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Player.Frame)
+		{
+			if (condition()) return true;
+			Player.Run(Player.Frame);
+		}
+		return condition();
+	}
+
 	public static GameObject Find(string path) { return GameObject.Find(path); }
 	public static T Get<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
+	public static T[] All<T>() where T : class { return Object.FindObjectsOfType<T>(); }
+	public static bool Playing(string path, string clip) { return Get<Animation>(path).IsPlaying(clip); }
 	public string[] Camera { get { return Directory.GetFiles(Path.Combine(Data, "DCIM", "Camera")); } }
 
 	/// <summary>No exception printed on good input.</summary>
