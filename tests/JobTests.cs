@@ -328,4 +328,168 @@ public class JobTests
 		Assert.Equal(2, Game.Find("Spiders").GetComponentInChildren<EscalatorGenerator>().radius);
 		game.Clean();
 	}
+
+	[Fact]
+	public void Camera1()
+	{
+		var game = new Game("TEST").Do("gui Capture", "key L");
+		Assert.Equal(2, game.Camera.Count(f => f.EndsWith(".png.jpg")));
+		Assert.Equal(2, game.Log.ToString().Split('\n').Count(l => l.StartsWith("Android: currentActivity.sendBroadcast") && l.Contains(".png.jpg")));
+		game.Do("gui Exit");
+		Assert.True(game.Player.Quit);
+		game.Clean();
+	}
+
+	[Fact]
+	public void Wwww()
+	{
+		var game = new Game("TEST").Do("gui detectbtn");
+		string shot = Assert.Single(game.Camera);
+		Assert.EndsWith("Lolo0.png", shot);
+		Assert.Empty(System.IO.Directory.GetFiles(Application.persistentDataPath));
+		Assert.Contains("Application.OpenURL(" + Application.persistentDataPath + "/../../../../DCIM/Camera/" + System.IO.Path.GetFileName(shot), game.Log.ToString());
+		game.Clean();
+	}
+
+	[Fact]
+	public void Screenshot()
+	{
+		var game = new Game("TEST").Do("touch", "touch");
+		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "screenshot1.png")));
+		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "screenshot2.png")));
+		game.Clean();
+	}
+
+	[Fact]
+	public void DemoSwitcher()
+	{
+		var game = new Game("TEST").Do("gui Next", "run 3");
+		Transform camera = Game.Find("Demo Camera").transform;
+		Assert.True(Vector3.Distance(camera.position, Game.Find("Position 2").transform.position) < 0.1f);
+		game.Do("gui Last", "run 3");
+		Assert.True(Vector3.Distance(camera.position, Game.Find("Position 1").transform.position) < 0.1f);
+		game.Do("gui Last");
+		Assert.Equal(2, Game.Get<DemoSwitcher>("Demo Camera").index);
+		game.Clean();
+	}
+
+	[Fact]
+	public void AnimationBench()
+	{
+		var game = new Game("TEST").Do("key RightArrow", "key RightArrow");
+		Assert.True(Game.Playing("Changer", "clip 2"));
+		game.Do("key LeftArrow", "key LeftArrow");
+		Assert.True(Game.Playing("Changer", "clip 3"));
+		game.Do("click Jumper");
+		Assert.True(Game.Playing("Jumper", "jump"));
+		game.Do("run 1.1");
+		Assert.True(Game.Playing("Jumper", "idle"));
+		Assert.Contains("end", game.Log.ToString().Split('\n').Select(l => l.Trim()));
+		Assert.True(Game.Get<Animation>("Looper").isPlaying);
+		Assert.All(Game.Get<Animation>("Slow").Cast<AnimationState>(), s => Assert.Equal(0.5f, s.speed));
+		game.Do("key X");
+		Assert.True(Game.Playing("Eater", "sparrow_idle_eat"));
+		game.Do("run 1.1");
+		Assert.True(Game.Playing("Eater", "sparrow_idle_01"));
+		game.Clean();
+	}
+
+	[Fact]
+	public void Sparrow()
+	{
+		var game = new Game("TEST").Do("run 1");
+		Transform sparrow = Game.Find("Sparrow").transform;
+		Assert.True(sparrow.position.y < 20 && Game.Playing("Sparrow", "sparrow_fly"));
+		game.Do("click Sparrow");
+		Assert.True(Game.Playing("Sparrow", "sparrow_idle_02"));
+		game.Do("run 2.5");
+		Assert.Single(Game.All<birdController>(), b => b.name == "Sparrow(Clone)");
+		Assert.Contains("landing", game.Log.ToString());
+		Assert.True(new[] { "sparrow_land", "sparrow_idle_01", "sparrow_walk", "sparrow_idle_eat" }.Any(c => Game.Playing("Sparrow", c)));
+		game.Do("key X", "run 0.5");
+		Assert.True(sparrow.position.x < 0 && sparrow.position.y > 2);
+		game.Do("run 8");
+		Assert.Equal(2, Game.All<birdController>().Count(b => b.name == "Sparrow(Clone)"));
+		game.Clean();
+	}
+
+	[Fact]
+	public void SnakeAnimation()
+	{
+		var game = new Game("TEST").Do("run 2.1");
+		var snake = Game.Get<snakeAnimation>("Snake");
+		Assert.Equal(snakeAnimation.SnakeStatues.toIdel, snake._snakeStatues);
+		game.Do("run 1.1");
+		Assert.Equal(snakeAnimation.SnakeStatues.idel, snake._snakeStatues);
+		game.Do("click Snake", "run 0.5");
+		Assert.Equal(snakeAnimation.SnakeStatues.idel, snake._snakeStatues);
+		game.Do("click Snake", "run 1.1");
+		Assert.Equal(snakeAnimation.SnakeStatues.leave, snake._snakeStatues);
+		Assert.True(game.Until(() => snake._snakeStatues == snakeAnimation.SnakeStatues.isOut, 6));
+		Assert.True(snake.transform.position.x >= 10);
+		game.Clean();
+	}
+
+	[Fact]
+	public void AnimationCharacterCont()
+	{
+		var game = new Game("TEST");
+		AnimationSc sequence = Game.Get<AnimationSc>("Scarab Sequence");
+		Transform scarab = Game.Find("Scarab").transform;
+		Vector3 point = Game.Find("Point").transform.localPosition;
+		Assert.True(game.Until(() => sequence.finishAllAnimation, 3));
+		Assert.True(game.Until(() => scarab.localPosition != point, 0.1f));
+		Vector3 spot = scarab.localPosition;
+		float dist = Vector3.Distance(Camera.main.transform.position, Game.Find("MultiTarget").transform.position);
+		Assert.InRange(spot.x, -dist, 3 * dist);
+		Assert.False(sequence.finishAllAnimation);
+		Assert.True(sequence.enabled);
+		game.Clean();
+	}
+
+	[Fact]
+	public void VirtualButton()
+	{
+		var game = new Game("TEST").Do("press Virtual Button");
+		Assert.True(Game.Playing("Player", "attack"));
+		game.Do("release Virtual Button");
+		Assert.True(Game.Playing("Player", "idle"));
+		Assert.Contains("Pressed", game.Log.ToString());
+		Assert.Contains("Released", game.Log.ToString());
+		game.Clean();
+	}
+
+	[Fact]
+	public void OtherArBehaviours()
+	{
+		var game = new Game("TEST").Do("run 0.1");
+		Assert.Null(Game.Get<MeshRenderer>("Word"));
+		Assert.Null(Game.Find("Word/Text"));
+		Material mask = Game.Get<MaskOutBehaviour>("MaskOut").maskMaterial;
+		Assert.Equal(new[] { mask, mask }, Game.Get<Renderer>("MaskOut").sharedMaterials);
+		GameObject box = Game.Find("MultiTarget/Box");
+		Assert.False(box.renderer.enabled || box.collider.enabled || box.GetComponent<WireframeBehaviour>().enabled);
+		game.Do("found MultiTarget");
+		Assert.True(box.renderer.enabled && box.collider.enabled && box.GetComponent<WireframeBehaviour>().enabled);
+		game.Do("lost MultiTarget");
+		Assert.False(box.renderer.enabled || box.collider.enabled);
+		Assert.Contains("Trackable MultiTarget found", game.Log.ToString());
+		GameObject others = Game.Find("AR Behaviours");
+		Assert.NotNull(others.GetComponent<SurfaceBehaviour>());
+		Assert.NotNull(others.GetComponent<UserDefinedTargetBuildingBehaviour>());
+		game.Clean();
+	}
+
+	[Fact]
+	public void SplashAndCursor()
+	{
+		var game = new Game("Splash").Do("run 2.9");
+		Assert.Equal("Splash", Application.loadedLevelName);
+		game.Do("run 0.2");
+		Assert.Equal("TEST", Application.loadedLevelName);
+		game.Do("run 0.1");
+		Assert.False(Screen.showCursor);
+		Assert.True(Screen.lockCursor);
+		game.Clean();
+	}
 }
