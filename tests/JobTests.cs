@@ -233,12 +233,12 @@ public class JobTests
 	{
 		var game = new Game().Do("found", "button Negative", "button Negative", "button Negative", "button Negative", "run 0.1");
 		GameObject fire = Game.Find("Fire");
-		Assert.True(fire.audio.isPlaying);
+		Assert.True(fire.GetComponent<AudioSource>().isPlaying);
 		game.Do("lost");
-		Assert.False(fire.audio.isPlaying);
+		Assert.False(fire.GetComponent<AudioSource>().isPlaying);
 		game.Do("found", "click Fire");
-		Assert.False(fire.audio.isPlaying || fire.GetComponent<ParticleSystem>().isPlaying);
-		Assert.True(game.Until(() => fire.audio.isPlaying, 20));
+		Assert.False(fire.GetComponent<AudioSource>().isPlaying || fire.GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(game.Until(() => fire.GetComponent<AudioSource>().isPlaying, 20));
 		Assert.True(fire.GetComponent<ParticleSystem>().isPlaying);
 		var light = Game.Get<Light>("Fire/Light");
 		float before = light.intensity;
@@ -405,7 +405,7 @@ public class JobTests
 		game.Do("run 2.5");
 		Assert.Single(Game.All<birdController>(), b => b.name == "Sparrow(Clone)");
 		Assert.Contains("landing", game.Log.ToString());
-		Assert.True(new[] { "sparrow_land", "sparrow_idle_01", "sparrow_walk", "sparrow_idle_eat" }.Any(c => Game.Playing("Sparrow", c)));
+		Assert.Contains(new[] { "sparrow_land", "sparrow_idle_01", "sparrow_walk", "sparrow_idle_eat" }, c => Game.Playing("Sparrow", c));
 		game.Do("key X", "run 0.5");
 		Assert.True(sparrow.position.x < 0 && sparrow.position.y > 2);
 		game.Do("run 8");
@@ -468,11 +468,11 @@ public class JobTests
 		Material mask = Game.Get<MaskOutBehaviour>("MaskOut").maskMaterial;
 		Assert.Equal(new[] { mask, mask }, Game.Get<Renderer>("MaskOut").sharedMaterials);
 		GameObject box = Game.Find("MultiTarget/Box");
-		Assert.False(box.renderer.enabled || box.collider.enabled || box.GetComponent<WireframeBehaviour>().enabled);
+		Assert.False(box.renderer.enabled || box.GetComponent<Collider>().enabled || box.GetComponent<WireframeBehaviour>().enabled);
 		game.Do("found MultiTarget");
-		Assert.True(box.renderer.enabled && box.collider.enabled && box.GetComponent<WireframeBehaviour>().enabled);
+		Assert.True(box.renderer.enabled && box.GetComponent<Collider>().enabled && box.GetComponent<WireframeBehaviour>().enabled);
 		game.Do("lost MultiTarget");
-		Assert.False(box.renderer.enabled || box.collider.enabled);
+		Assert.False(box.renderer.enabled || box.GetComponent<Collider>().enabled);
 		Assert.Contains("Trackable MultiTarget found", game.Log.ToString());
 		GameObject others = Game.Find("AR Behaviours");
 		Assert.NotNull(others.GetComponent<SurfaceBehaviour>());

@@ -58,15 +58,13 @@ namespace UnityEngine
 		public void SetFloat(string propertyName, float value) { values[propertyName] = new Vector4(value, 0, 0, 0); }
 		public float GetFloat(string propertyName) { Vector4 v; return values.TryGetValue(propertyName, out v) ? v.x : 0; }
 		public void SetColor(string propertyName, Color value) { values[propertyName] = new Vector4(value.r, value.g, value.b, value.a); }
-		public Color GetColor(string propertyName) { Vector4 v; values.TryGetValue(propertyName, out v); return new Color(v.x, v.y, v.z, v.w); }
 		public void SetVector(string propertyName, Vector4 value) { values[propertyName] = value; }
-		public Vector4 GetVector(string propertyName) { Vector4 v; values.TryGetValue(propertyName, out v); return v; }
 	}
 
 	public class Shader : Object
 	{
 		static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
-		public static readonly Dictionary<string, Vector4> globals = new Dictionary<string, Vector4>();
+		static readonly Dictionary<string, Vector4> globals = new Dictionary<string, Vector4>();
 
 		public static Shader Find(string name)
 		{
@@ -356,7 +354,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Rigidbody : Component
@@ -369,7 +366,6 @@ namespace UnityEngine
 	{
 		public int value;
 		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 	}
 
 	public class Physics

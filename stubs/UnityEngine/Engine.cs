@@ -293,10 +293,7 @@ namespace UnityEngine
 
 	public enum KeyCode { None, A, B, C, D, H, K, L, N, O, S, X, Space, Escape, LeftArrow, RightArrow }
 
-	public struct Touch
-	{
-		public Vector2 position;
-	}
+	public struct Touch { }
 
 	public class Input
 	{
@@ -304,7 +301,7 @@ namespace UnityEngine
 		internal static bool nextTouch, touch;
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static Touch[] touches { get { return touch ? new[] { new Touch { position = new Vector2(Screen.width / 2, Screen.height / 2) } } : new Touch[0]; } }
+		public static Touch[] touches { get { return new Touch[touch ? 1 : 0]; } }
 	}
 
 	public class Screen

@@ -11,9 +11,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static bool operator ==(Vector2 a, Vector2 b) { float dx = a.x - b.x, dy = a.y - b.y; return dx * dx + dy * dy < 1e-10f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public override string ToString() { return "(" + F(x) + ", " + F(y) + ")"; }
-		internal static string F(float f) { return f.ToString("F1", CultureInfo.InvariantCulture); }
 	}
 
 	public struct Vector3
@@ -66,7 +63,8 @@ namespace UnityEngine
 			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
 		}
 
-		public override string ToString() { return "(" + Vector2.F(x) + ", " + Vector2.F(y) + ", " + Vector2.F(z) + ")"; }
+		public override string ToString() { return "(" + F(x) + ", " + F(y) + ", " + F(z) + ")"; }
+		static string F(float f) { return f.ToString("F1", CultureInfo.InvariantCulture); }
 	}
 
 	public struct Vector4
@@ -192,8 +190,6 @@ namespace UnityEngine
 			float wa = (float)Math.Sin((1 - t) * angle) / s, wb = (float)Math.Sin(t * angle) / s;
 			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
-
-		public override string ToString() { return "(" + Vector2.F(x) + ", " + Vector2.F(y) + ", " + Vector2.F(z) + ", " + Vector2.F(w) + ")"; }
 	}
 
 	public struct Color

@@ -291,8 +291,6 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		/// <summary>Calls the method on every script of this object; a string argument is converted to the parameter's type.</summary>
 		public void SendMessage(string methodName, object value = null)
