@@ -51,8 +51,15 @@ public class Player
 	/// <summary>Carries out one command line; false once the game has quit.</summary>
 	public bool Execute(string line)
 	{
+		try { Command(line); }
+		catch (Exception e) when (e is FormatException || e is ArgumentException) { output.WriteLine("bad command: " + line); }
+		return !Quit;
+	}
+
+	void Command(string line)
+	{
 		line = line.Split('#')[0].Trim();
-		if (line.Length == 0) return !Quit;
+		if (line.Length == 0) return;
 		string[] words = line.Split(' ');
 		string rest = line.Substring(words[0].Length).Trim();
 		GameObject target = words.Length > 1 && words[0] != "send" && words[0] != "count" && words[0] != "key" && words[0] != "gui" && words[0] != "run" ? GameObject.Find(rest) : null;
@@ -88,7 +95,6 @@ public class Player
 				break;
 			default: output.WriteLine("unknown command: " + words[0]); break;
 		}
-		return !Quit;
 	}
 
 	static string Trackable()
@@ -130,6 +136,7 @@ public class Player
 			if (a != null) line += " clip=" + Name(a.clip) + " playing=" + a.isPlaying + " volume=" + a.volume + " loop=" + a.loop + " oneShot=" + Name(a.lastOneShot);
 			var r = c as Renderer;
 			if (r != null) line += " enabled=" + r.enabled + " color=" + (r.sharedMaterial == null ? "none" : r.sharedMaterial.color.ToString());
+			if (c is Collider) line += " enabled=" + ((Collider)c).enabled;
 			if (c is MonoBehaviour && c.GetType().Assembly == typeof(controllingObjects).Assembly && !(c.GetType().Namespace ?? "").StartsWith("UnityEngine"))
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.DeclaringType != typeof(Component)))
 					line += " " + f.Name + "=" + Value(f.GetValue(c));

@@ -311,7 +311,7 @@ public class JobTests
 		byte[] bytes = System.IO.File.ReadAllBytes(png);
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, bytes.Take(4));
 		Assert.Equal(new byte[] { 0, 0, 4, 56, 0, 0, 7, 128 }, bytes.Skip(16).Take(8));
-		Assert.Contains("sendBroadcast(Intent(android.intent.action.MEDIA_MOUNTED, Uri.parse(file://" + png.Replace(game.Data, ""), game.Log.ToString().Replace(game.Data, "").Replace("/Android/data/com.argame.animals/files/../../../..", ""));
+		Assert.Contains("sendBroadcast(Intent(android.intent.action.MEDIA_MOUNTED, file://" + png.Replace(game.Data, ""), game.Log.ToString().Replace(game.Data, "").Replace("/Android/data/com.argame.animals/files/../../../..", ""));
 		game.Do("run 0.02");
 		Assert.NotNull(Game.Find("Positive"));
 		game.Clean();

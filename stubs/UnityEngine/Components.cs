@@ -494,9 +494,10 @@ namespace UnityEngine
 		public AndroidJavaClass(string className) { text = className; }
 
 		public T GetStatic<T>(string fieldName) { return (T)(object)new AndroidJavaObject { text = fieldName }; }
+		/// <summary>A static factory (as Uri.parse): the object it returns prints as its arguments.</summary>
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
-			return (T)(object)new AndroidJavaObject { text = Short(text) + "." + methodName + "(" + string.Join(", ", args) + ")" };
+			return (T)(object)new AndroidJavaObject { text = string.Join(", ", args) };
 		}
 	}
 }
