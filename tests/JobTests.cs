@@ -490,6 +490,7 @@ public class JobTests
 		game.Do("run 0.1");
 		Assert.False(Screen.showCursor);
 		Assert.True(Screen.lockCursor);
+		Assert.Contains("Screen.lockCursor = True", game.Log.ToString());
 		game.Clean();
 	}
 }

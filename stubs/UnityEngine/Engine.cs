@@ -309,8 +309,11 @@ namespace UnityEngine
 		public static int width = 1080;
 		public static int height = 1920;
 		public static int sleepTimeout;
-		public static bool showCursor = true;
-		public static bool lockCursor;
+		static bool cursorShown = true, cursorLocked;
+
+		/// <summary>The host's cursor: a change is printed.</summary>
+		public static bool showCursor { get { return cursorShown; } set { cursorShown = value; Engine.Print("Screen.showCursor = " + value); } }
+		public static bool lockCursor { get { return cursorLocked; } set { cursorLocked = value; Engine.Print("Screen.lockCursor = " + value); } }
 	}
 
 	public class Application
