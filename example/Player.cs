@@ -62,7 +62,6 @@ public class Player
 		if (line.Length == 0) return;
 		string[] words = line.Split(' ');
 		string rest = line.Substring(words[0].Length).Trim();
-		GameObject target = words.Length > 1 && words[0] != "send" && words[0] != "count" && words[0] != "key" && words[0] != "gui" && words[0] != "run" ? GameObject.Find(rest) : null;
 		switch (words[0])
 		{
 			case "run": Run(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
@@ -82,6 +81,7 @@ public class Player
 			case "press":
 			case "release":
 			case "show":
+				GameObject target = GameObject.Find(rest);
 				if (target == null) { output.WriteLine(rest + ": nothing found"); break; }
 				if (words[0] == "show") Show(target);
 				else

@@ -449,7 +449,7 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
+		Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
 		/// <summary>Straight lines between the keys; the end values outside them.</summary>

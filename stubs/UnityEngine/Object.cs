@@ -372,7 +372,7 @@ namespace UnityEngine
 				if (gameObject.activeInHierarchy) { if (value) Enabled(); else Disabled(); }
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledField && !destroyed && gameObject.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return enabledField && !destroyed && gameObject.activeInHierarchy; } }
 
 		internal override void Activate() { if (enabledField) Enabled(); }
 		internal override void Deactivate() { if (enabledField) Disabled(); }

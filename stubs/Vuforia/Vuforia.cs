@@ -50,12 +50,11 @@ public class TrackableBehaviour : MonoBehaviour
 {
 	public enum Status { UNKNOWN, UNDEFINED, NOT_FOUND, DETECTED, TRACKED, EXTENDED_TRACKED }
 
-	public string mTrackableName;
 	Status mStatus = Status.UNKNOWN;
 	readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 
-	public string TrackableName { get { return string.IsNullOrEmpty(mTrackableName) ? name : mTrackableName; } }
-	public Status CurrentStatus { get { return mStatus; } }
+	/// <summary>The target's name in the AR database: here, its object's name.</summary>
+	public string TrackableName { get { return name; } }
 
 	public void RegisterTrackableEventHandler(ITrackableEventHandler handler) { handlers.Add(handler); }
 
