@@ -36,7 +36,7 @@ namespace UnityEngine
 			public float rate;
 		}
 
-		public static IEnumerable<GameObject> AllObjects()
+		internal static IEnumerable<GameObject> AllObjects()
 		{
 			foreach (GameObject root in roots.ToArray())
 				foreach (GameObject go in Tree(root)) yield return go;
