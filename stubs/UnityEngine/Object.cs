@@ -87,11 +87,8 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : class
 		{
-			foreach (GameObject go in Engine.AllObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is T) return c as T;
-			return null;
+			T[] found = FindObjectsOfType<T>();
+			return found.Length > 0 ? found[0] : null;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : class
