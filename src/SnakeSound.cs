@@ -36,7 +36,7 @@ public class SnakeSound : MonoBehaviour {
 			}
 			else if(Snake.behaviour==animalBehaviour.fight){
 				// PlayOneShot layers the clip over the current one without replacing source.clip.
-				playOnce(fightSound);
+				playOnce(hiss);
 			}
 		}
 	}

@@ -180,7 +180,7 @@ public class JobTests
 		Assert.Equal("snake hiss", sound.clip.name);
 		game.Do("click SnakePrefab/Head");
 		Assert.True(Game.Playing("SnakePrefab/Model", "snake_Strike"));
-		Assert.Equal("snake fight", sound.lastOneShot.name);
+		Assert.Equal("snake hiss", sound.lastOneShot.name);
 		game.Do("key A");
 		Assert.True(Game.Playing("SnakePrefab/Model", "snake_Strike"));
 		game.Do("button Negative");
