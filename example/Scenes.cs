@@ -403,7 +403,7 @@ public static class Scenes
 	{
 		GameObject sparrow = Go("Sparrow", parent, 10, 20, 5);
 		Loop(Anim(sparrow, "sparrow_fly", "sparrow_land", "sparrow_idle_01", "sparrow_idle_02", "sparrow_idle_eat", "sparrow_walk", "sparrow_take_off"), "sparrow_fly");
-		sparrow.AddComponent<birdController>();
+		sparrow.AddComponent<birdController>().waitforSeconds = 2;
 		Col(sparrow, 0.5f);
 		return sparrow;
 	}

@@ -39,7 +39,7 @@ public class AllGrassScript : MonoBehaviour {
     }
     public void EndFire()
     {
-        IsOnFire = true;
+        IsOnFire = false;
         for (int i = 0; i < transform.childCount; i++)
         {
             transform.GetChild(i).GetComponent<grassScript>().EndFire();
@@ -47,7 +47,6 @@ public class AllGrassScript : MonoBehaviour {
     }
     public void Reset()
     {
-        // Reset is the only call here that clears IsOnFire.
         IsOnFire = false;
         for (int i = 0; i < transform.childCount; i++)
         {

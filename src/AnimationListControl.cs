@@ -45,7 +45,7 @@ public class AnimationListControl : MonoBehaviour {
             StopAllCoroutines();
             for (int i = 0; i < animation.Count; i++)
             {
-                animation[index].finishAllAnimation = true;
+                animation[i].finishAllAnimation = true;
                 animation[i].Index = 0;
                 animation[i].enabled = false;
             }
@@ -94,7 +94,7 @@ public class AnimationListControl : MonoBehaviour {
             {
                 if (!finishSecond)
                 {
-                    index = Random.Range(1, animation.Count-2);
+                    index = Random.Range(1, animation.Count-1);
                     animation[index].enabled = true;
                     animation[index].finishAllAnimation = false;
                     finishSecond = true;

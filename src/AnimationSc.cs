@@ -155,6 +155,7 @@ public class AnimationSc : MonoBehaviour
                     {
                         StartCoroutine(PlaySound(actionList[Index].clip));
                         actionList[Index].PlayingSound = true;
+                        if (!actionList[Index].waitUntillFinishSound) nextAction();
                     }
                 }
                 else if (actionList[Index].type == ActionTypes.animation)
@@ -235,7 +236,7 @@ public class AnimationSc : MonoBehaviour
         for (int i = 0; i < Objs.Count; i++)
         {
 
-            if (Vector3.Distance(Objs[i].transform.localPosition, actionList[Index].pointB[i].localPosition) > 0.0f)
+            if (Vector3.Distance((actionList[Index].parent ? Objs[i].transform.parent : Objs[i].transform).localPosition, actionList[Index].pointB[i].localPosition) > 0.0f)
             {
                 if (actionList[Index].parent)
                 {

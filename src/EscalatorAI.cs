@@ -227,7 +227,7 @@ public class EscalatorAI : MonoBehaviour {
                     gameObject.animation["walk"].speed = speed * 0.6f;
                     
                 }
-                    StartCoroutine(dieSpider());
+                    if (!die) StartCoroutine(dieSpider());
                 }
             }
         }
@@ -564,6 +564,7 @@ public class EscalatorAI : MonoBehaviour {
                 {
                     PlayOnClick();
                 }
+                CancelInvoke("LaunchProjectile");
                 InvokeRepeating("LaunchProjectile", (float)Random.Range(5, 10), (float)Random.Range(5, 10));
             }
         }

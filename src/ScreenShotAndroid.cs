@@ -5,8 +5,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Captures windowRect once the frame has rendered and saves it, PNG-encoded, in DCIM/Camera four
-/// levels above persistentDataPath.
+/// Captures windowRect once the frame has rendered and saves it, encoded as format says, in
+/// DCIM/Camera four levels above persistentDataPath.
 /// </summary>
 public class ScreenShotAndroid : MonoBehaviour {
 
@@ -40,7 +40,7 @@ public class ScreenShotAndroid : MonoBehaviour {
 
 	void Start()
 	{
-		folderPath = Application.persistentDataPath;
+		folderPath = Application.persistentDataPath+"/../../../../DCIM/Camera/";
 		rectXPos=0;
 		rectYPos=0;
 		rectWidth = Screen.width;
@@ -114,7 +114,8 @@ public class ScreenShotAndroid : MonoBehaviour {
 			creatingFile = false;
 		}
 		
-		File.WriteAllBytes(destination,newTexture2D.EncodeToPNG());
+		File.WriteAllBytes(destination,(int)format == 0 ? newTexture2D.EncodeToPNG() : newTexture2D.EncodeToJPG());
+		Destroy(newTexture2D);
 		
 		filecounter++;
 		{
@@ -122,7 +123,7 @@ public class ScreenShotAndroid : MonoBehaviour {
 			AndroidJavaObject objActivity = classPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 			AndroidJavaClass classUri = new AndroidJavaClass("android.net.Uri");
 			//Here add the full Photos Path so it will be accesible later
-			AndroidJavaObject objIntent = new AndroidJavaObject("android.content.Intent", new object[2] { "android.intent.action.MEDIA_MOUNTED", classUri.CallStatic<AndroidJavaObject>("parse", "file://" + destination) });
+			AndroidJavaObject objIntent = new AndroidJavaObject("android.content.Intent", new object[2] { "android.intent.action.MEDIA_SCANNER_SCAN_FILE", classUri.CallStatic<AndroidJavaObject>("parse", "file://" + destination) });
 			// Broadcasting the file URI makes the gallery list the new image.
 			objActivity.Call("sendBroadcast", objIntent);
 		}

@@ -18,6 +18,7 @@ public class Shadow : MonoBehaviour {
 		go = bird.behaviour;
 		renderer = ShadowObj.GetComponentInChildren<MeshRenderer>();
 		_material = renderer.material;
+		mainColor = _material.color;
 	}
 	
 	// Update is called once per frame

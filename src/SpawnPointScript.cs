@@ -31,6 +31,7 @@ public class SpawnPointScript : MonoBehaviour {
 	
 	public void Continue(){
 		stop=false;
+		StopAllCoroutines();
 		StartCoroutine(NewHeading());
 	}
 	
@@ -39,7 +40,7 @@ public class SpawnPointScript : MonoBehaviour {
 		Gizmos.DrawRay(transform.position, transform.forward);
 	}
 	IEnumerator NewHeading(){
-		// stop is checked only after each wait, so one more spawn can follow Stop.
+		// stop is checked only after each wait; Continue ends a loop still waiting before it starts another.
 		while(!stop){		
 			var tempObj = Instantiate(cockRoach, transform.position, transform.rotation) as GameObject;
 			if(isSelfi){

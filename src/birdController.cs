@@ -101,7 +101,7 @@ public class birdController : MonoBehaviour
 		print("idel");
 		if (isIdel)
 		{
-			wait = 0f;
+			wait = waitforSeconds;
 			yield return new WaitForSeconds(wait);
 			// The integer range is 1–9. Values 1–3 walk (3 in 9), and 4–9 eat (6 in 9).
 			int anRandom = UnityEngine.Random.Range(1, 10);

@@ -40,7 +40,7 @@ public class camera1 : MonoBehaviour {
 
 	void Start()
 	{
-		folderPath = Application.persistentDataPath;
+		folderPath = Application.persistentDataPath+"/../../../../DCIM/Camera/";
 		rectXPos=0;
 		rectYPos=0;
 		rectWidth = Screen.width;
@@ -56,7 +56,11 @@ public class camera1 : MonoBehaviour {
 	{
 		win_x=windowRect.x;
 		win_y=windowRect.y;
-
+		// Keys are read here, once a frame: OnGUI runs for several events in each frame.
+		if (Input.GetKeyDown(KeyCode.L))
+		{
+			TakeScreenShot();
+		}
 	}
 	void LateUpdate()
 	{
@@ -68,7 +72,7 @@ public class camera1 : MonoBehaviour {
 		GUI.Label (new Rect (10, 40, 300, 100), windowRect.ToString());
 
 		//Take SS
-		if (GUI.Button (new Rect (Screen.width-100,150, 100, 100), "Capture")||Input.GetKeyDown(KeyCode.L))
+		if (GUI.Button (new Rect (Screen.width-100,150, 100, 100), "Capture"))
 		{
 			Debug.Log("Fff");
 			TakeScreenShot();
@@ -116,7 +120,7 @@ public class camera1 : MonoBehaviour {
 		string myFolderLocation = Application.persistentDataPath+"/../../../../DCIM/Camera/";
 		// The counter suffix keeps names from one run apart, since hh repeats every 12 hours.
 		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+ filecounter.ToString()+ ((int)format == 0 ? ".png" : ".jpg");
-		string destination = myFolderLocation +fileName+".jpg";
+		string destination = myFolderLocation +fileName;
 
 		  if (File.Exists(origin))
 		  {
@@ -124,7 +128,8 @@ public class camera1 : MonoBehaviour {
 				creatingFile = false;
 		   }
 
-		File.WriteAllBytes(destination,newTexture2D.EncodeToPNG());
+		File.WriteAllBytes(destination,(int)format == 0 ? newTexture2D.EncodeToPNG() : newTexture2D.EncodeToJPG());
+		Destroy(newTexture2D);
 
 		filecounter++;
 
@@ -135,7 +140,7 @@ public class camera1 : MonoBehaviour {
 		AndroidJavaClass classUri = new AndroidJavaClass("android.net.Uri");
 		//Here add the full Photos Path so it will be accesible later
 		AndroidJavaObject objIntent = new AndroidJavaObject("android.content.Intent",
-		                                                    new object[2]{"android.intent.action.MEDIA_MOUNTED", classUri.CallStatic<AndroidJavaObject>("parse","file://"+ destination)});		objActivity.Call("sendBroadcast", objIntent);
+		                                                    new object[2]{"android.intent.action.MEDIA_SCANNER_SCAN_FILE", classUri.CallStatic<AndroidJavaObject>("parse","file://"+ destination)});		objActivity.Call("sendBroadcast", objIntent);
 	}
 
 }

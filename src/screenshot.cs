@@ -8,8 +8,8 @@ public class screenshot : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        // Runs on every frame a touch is held, so one press can save several files.
-        if(Input.touches.Length>0)
+        // Only the frame a touch begins saves a file, however long it is held.
+        if(Input.touches.Length>0 && Input.touches[0].phase == TouchPhase.Began)
         {
 			string filename;
 			do{

@@ -55,7 +55,7 @@ public class wwww : MonoBehaviour
 			AndroidJavaClass classUri = new AndroidJavaClass("android.net.Uri");
 			//Here add the full Photos Path so it will be accesible later
 			AndroidJavaObject objIntent = new AndroidJavaObject("android.content.Intent",
-			                                                    new object[2]{"android.intent.action.MEDIA_MOUNTED", classUri.CallStatic<AndroidJavaObject>("parse","file://"+ destination)});
+			                                                    new object[2]{"android.intent.action.MEDIA_SCANNER_SCAN_FILE", classUri.CallStatic<AndroidJavaObject>("parse","file://"+ destination)});
 			objActivity.Call("sendBroadcast", objIntent);
 			
 			
@@ -92,7 +92,8 @@ public class wwww : MonoBehaviour
 		// On Android a relative name is written under persistentDataPath, which is the folder
 		// myDefaultLocation points to.
 		Application.CaptureScreenshot(myFilename);
-		
+		// On a device the file is written later, so the move waits until it is there.
+		while (!File.Exists(myDefaultLocation)) yield return null;
 		
 		System.IO.File.Move(myDefaultLocation, myScreenshotLocation);
 
@@ -101,7 +102,7 @@ public class wwww : MonoBehaviour
 		AndroidJavaClass classUri = new AndroidJavaClass("android.net.Uri");
 		//Here add the full Photos Path so it will be accesible later
 		AndroidJavaObject objIntent = new AndroidJavaObject("android.content.Intent",
-		                                                    new object[2]{"android.intent.action.MEDIA_MOUNTED", classUri.CallStatic<AndroidJavaObject>("parse","file://"+ myScreenshotLocation)});
+		                                                    new object[2]{"android.intent.action.MEDIA_SCANNER_SCAN_FILE", classUri.CallStatic<AndroidJavaObject>("parse","file://"+ myScreenshotLocation)});
 		objActivity.Call("sendBroadcast", objIntent);
 		
 		Application.OpenURL(myScreenshotLocation);

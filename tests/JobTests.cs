@@ -103,6 +103,15 @@ public class JobTests
 		Assert.InRange(roaches.Length, 4, 12);
 		Assert.All(roaches, r => Assert.Equal(animalBehaviour.walk, r.behaviour));
 		Assert.Contains(roaches, r => r.audio.isPlaying);
+		// Stopped and resumed within one wait, a point still spawns one roach a second or two.
+		Transform point = Game.Find("SpawnPoint 1").transform;
+		int count = point.childCount;
+		Assert.True(game.Until(() => point.childCount > count, 2.1f));
+		game.Do("run 0.5", "send CockRosh StopSpawning", "send CockRosh ContinueSpawning");
+		var spawns = new System.Collections.Generic.List<float> { Time.time };
+		count = point.childCount;
+		game.Until(() => { if (point.childCount > count) spawns.Add(Time.time); count = point.childCount; return false; }, 3);
+		Assert.All(spawns.Skip(1).Zip(spawns, (next, last) => next - last), gap => Assert.True(gap > 0.9f, string.Join(" ", spawns)));
 		game.Do("button Negative", "run 1");
 		Assert.All(Game.All<CockRoshScript>(), r => Assert.Equal(35, System.Math.Abs(r.dest.x)));
 		Assert.True(game.Until(() => Game.All<CockRoshScript>().Length == 0, 30));
@@ -162,6 +171,12 @@ public class JobTests
 		Vector3[] start = rabbits.Select(r => r.transform.position).ToArray();
 		Assert.True(game.Until(() => rabbits.Any(r => r.transform.position != start[System.Array.IndexOf(rabbits, r)]), 10));
 		Assert.True(game.Until(() => blades.Any(m => m.GetFloat("_bendAmount") > 0), 30));
+		// However often a rabbit walks into its entrance, the entrance moves on at most every 5 s.
+		Transform entrance = Game.Find(rabbits[0].entranceName).transform;
+		Vector3 at = entrance.position;
+		float moved = -10, shortest = 10;
+		game.Until(() => { if (entrance.position != at) { shortest = System.Math.Min(shortest, Time.time - moved); moved = Time.time; at = entrance.position; } return false; }, 40);
+		Assert.True(shortest > 4.9f, shortest.ToString());
 		game.Do("button Positive", "run 0.1");
 		Assert.All(Game.All<EscalatorAI>(), r => Assert.Equal(20, r.GetComponent<NavMeshAgent>().speed));
 		game.Do("run 5.1");
@@ -304,14 +319,16 @@ public class JobTests
 	[Fact]
 	public void Capture()
 	{
-		var game = new Game().Do("button Capture");
+		var game = new Game();
+		System.IO.Directory.Delete(System.IO.Path.Combine(game.Data, "DCIM", "Camera"));
+		game.Do("button Capture");
 		Assert.Null(Game.Find("Positive"));
 		string png = Assert.Single(game.Camera);
 		Assert.Matches(@"\d{8}_\d{6}0\.png$", png);
 		byte[] bytes = System.IO.File.ReadAllBytes(png);
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, bytes.Take(4));
 		Assert.Equal(new byte[] { 0, 0, 4, 56, 0, 0, 7, 128 }, bytes.Skip(16).Take(8));
-		Assert.Contains("sendBroadcast(Intent(android.intent.action.MEDIA_MOUNTED, file://" + png.Replace(game.Data, ""), game.Log.ToString().Replace(game.Data, "").Replace("/Android/data/com.argame.animals/files/../../../..", ""));
+		Assert.Contains("sendBroadcast(Intent(android.intent.action.MEDIA_SCANNER_SCAN_FILE, file://" + png.Replace(game.Data, ""), game.Log.ToString().Replace(game.Data, "").Replace("/Android/data/com.argame.animals/files/../../../..", ""));
 		game.Do("run 0.02");
 		Assert.NotNull(Game.Find("Positive"));
 		game.Clean();
@@ -332,9 +349,16 @@ public class JobTests
 	[Fact]
 	public void Camera1()
 	{
-		var game = new Game("TEST").Do("gui Capture", "key L");
-		Assert.Equal(2, game.Camera.Count(f => f.EndsWith(".png.jpg")));
-		Assert.Equal(2, game.Log.ToString().Split('\n').Count(l => l.StartsWith("Android: currentActivity.sendBroadcast") && l.Contains(".png.jpg")));
+		var game = new Game("TEST");
+		System.IO.Directory.Delete(System.IO.Path.Combine(game.Data, "DCIM", "Camera"));
+		game.Do("gui Capture", "key L");
+		Assert.All(game.Camera, f => Assert.Equal(new byte[] { 137, 80, 78, 71 }, System.IO.File.ReadAllBytes(f).Take(4)));
+		Assert.Equal(2, game.Camera.Count(f => f.EndsWith("0.png") || f.EndsWith("1.png")));
+		Assert.Equal(2, game.Log.ToString().Split('\n').Count(l => l.StartsWith("Android: currentActivity.sendBroadcast(Intent(android.intent.action.MEDIA_SCANNER_SCAN_FILE") && l.EndsWith(".png))")));
+		Game.Get<camera1>("GUI").format = camera1.Format.JPG;
+		game.Do("key L");
+		string jpg = Assert.Single(game.Camera, f => f.EndsWith("2.jpg"));
+		Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, System.IO.File.ReadAllBytes(jpg).Take(3));
 		game.Do("gui Exit");
 		Assert.True(game.Player.Quit);
 		game.Clean();
@@ -405,6 +429,7 @@ public class JobTests
 		game.Do("run 2.5");
 		Assert.Single(Game.All<birdController>(), b => b.name == "Sparrow(Clone)");
 		Assert.Contains("landing", game.Log.ToString());
+		Assert.InRange(game.Log.ToString().Split('\n').Count(l => l == "idel"), 1, 4);
 		Assert.Contains(new[] { "sparrow_land", "sparrow_idle_01", "sparrow_walk", "sparrow_idle_eat" }, c => Game.Playing("Sparrow", c));
 		game.Do("key X", "run 0.5");
 		Assert.True(sparrow.position.x < 0 && sparrow.position.y > 2);

@@ -29,6 +29,34 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void ASoundThatDoesNotWaitAndATranslateOfTheParentEndTheirSteps()
+	{
+		var game = new Game();
+		AnimationSc middle = Game.Get<controllingObjects>("Controller").birdAnimationListControl[0].animation[1];
+		middle.actionList[2].waitUntillFinishSound = false;
+		game.Do("found", "button Positive");
+		Assert.True(game.Until(() => middle.Index == 3, 20));
+		game.Clean();
+		game = new Game("TEST");
+		AnimationSc sequence = Game.Get<AnimationSc>("Scarab Sequence");
+		sequence.actionList[0].parent = true;
+		Assert.True(game.Until(() => sequence.Index == 1, 5));
+		Assert.True(Game.Find("Characters").transform.localPosition == Game.Find("Point").transform.localPosition);
+		game.Clean();
+	}
+
+	[Fact]
+	public void EveryMiddleSequenceOfTheListCanBeChosen()
+	{
+		var game = new Game();
+		AnimationListControl bird = Game.Get<controllingObjects>("Controller").birdAnimationListControl[0];
+		bird.animation.Insert(1, bird.animation[1]);
+		game.Do("found", "button Positive");
+		Assert.True(game.Until(() => bird.index == 2, 60));
+		game.Clean();
+	}
+
+	[Fact]
 	public void PositiveWrapsAroundAndTheScaredBirdComesBack()
 	{
 		var game = new Game().Do("found");

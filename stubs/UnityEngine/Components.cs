@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (4.x API): the built-in components and assets the scripts use
 // (rendering, animation, sound, physics, navigation, camera, light, particles), plain but stateful,
-// the Android bridge and the UI button. Nothing is drawn or heard.
+// the Android bridge and the UI button. Nothing is drawn or heard; JPEG encoding is handed on to
+// the StbImageWriteSharp package.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -136,6 +137,16 @@ namespace UnityEngine
 			WriteChunk(png, "IDAT", data.ToArray());
 			WriteChunk(png, "IEND", new byte[0]);
 			return png.ToArray();
+		}
+
+		/// <summary>A baseline JPEG of the texture's size at quality 75, encoded by StbImageWriteSharp.</summary>
+		public byte[] EncodeToJPG()
+		{
+			var rows = new byte[pixels.Length];
+			for (int y = 0; y < height; y++) Array.Copy(pixels, y * width * 4, rows, (height - 1 - y) * width * 4, width * 4);
+			var jpg = new MemoryStream();
+			new StbImageWriteSharp.ImageWriter().WriteJpg(rows, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, jpg, 75);
+			return jpg.ToArray();
 		}
 
 		static void WriteInt(Stream s, int v)

@@ -92,6 +92,7 @@ namespace UnityEngine
 				{
 					if (o.destroyed) continue;
 					if (o is GameObject) DestroyTree((GameObject)o);
+					else if (!(o is Component)) o.destroyed = true;
 					else if (!(o is Transform)) DestroyComponent((Component)o);
 				}
 			}
@@ -293,7 +294,10 @@ namespace UnityEngine
 
 	public enum KeyCode { None, A, B, C, D, H, K, L, N, O, S, X, Space, Escape, LeftArrow, RightArrow }
 
-	public struct Touch { }
+	/// <summary>The host's touch lasts one frame, so it is always in the phase it began.</summary>
+	public enum TouchPhase { Began }
+
+	public struct Touch { public TouchPhase phase; }
 
 	public class Input
 	{

@@ -437,6 +437,7 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
+		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
