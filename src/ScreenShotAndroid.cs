@@ -103,7 +103,7 @@ public class ScreenShotAndroid : MonoBehaviour {
 		
 		string origin = Path.Combine(Application.persistentDataPath,filecounter.ToString());
 		
-		string myFolderLocation = Application.persistentDataPath+"/../../../../DCIM/Camera/";
+		string myFolderLocation = folderPath;
 		// hh is the 12-hour hour; the counter suffix keeps names from one run apart.
 		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+filecounter.ToString()+((int)format == 0 ? ".png" : ".jpg");
 		string destination = myFolderLocation+ fileName;

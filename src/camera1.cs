@@ -117,7 +117,7 @@ public class camera1 : MonoBehaviour {
 
 		string origin = Path.Combine(Application.persistentDataPath,filecounter.ToString());
 
-		string myFolderLocation = Application.persistentDataPath+"/../../../../DCIM/Camera/";
+		string myFolderLocation = folderPath;
 		// The counter suffix keeps names from one run apart, since hh repeats every 12 hours.
 		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+ filecounter.ToString()+ ((int)format == 0 ? ".png" : ".jpg");
 		string destination = myFolderLocation +fileName;
