@@ -1,4 +1,4 @@
-using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -13,7 +13,7 @@ public class birdController : MonoBehaviour
 
 	private float wait;
 
-	private UnityEngine.Vector3 newPos;
+	private Vector3 newPos;
 
 	private bool move;
 
@@ -29,7 +29,7 @@ public class birdController : MonoBehaviour
 
 	private void Start()
 	{
-		newPos = base.transform.position;
+		newPos = transform.position;
 		flyAnimation();
 	}
 
@@ -39,8 +39,8 @@ public class birdController : MonoBehaviour
 		{
 			// 8 units per second toward the origin. Landing triggers at y ≤ 1, before the origin
 			// is reached.
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Vector3.zero, 8f * Time.deltaTime);
-			if (base.transform.position.y <= 1f)
+			transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, 8f * Time.deltaTime);
+			if (transform.position.y <= 1f)
 			{
 				print("landing");
 				land = false;
@@ -49,7 +49,7 @@ public class birdController : MonoBehaviour
 		}
 		if (tackeoff)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(-25f, 23f, 3f), 8f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, new Vector3(-25f, 23f, 3f), 8f * Time.deltaTime);
 		}
 		if (Input.GetKeyDown(KeyCode.X))
 		{
@@ -62,20 +62,20 @@ public class birdController : MonoBehaviour
 	{
 		if (move)
 		{
-			base.animation.CrossFadeQueued("sparrow_idle_01", 0.3f, animationMode);
+			animation.CrossFadeQueued("sparrow_idle_01", 0.3f, animationMode);
 		}
 		move = false;
 		isIdel = true;
 		// Idle waits for the queued clips to finish. The decision coroutine is started by name.
-		base.animation.CrossFadeQueued("sparrow_idle_01", 0.3f, QueueMode.CompleteOthers);
-		base.StartCoroutine("birdcontroller");
+		animation.CrossFadeQueued("sparrow_idle_01", 0.3f, QueueMode.CompleteOthers);
+		StartCoroutine("birdcontroller");
 	}
 
 	private void interactAnimation()
 	{
 		move = false;
 		isIdel = false;
-		base.animation.CrossFadeQueued("sparrow_idle_02", 0.3f, QueueMode.PlayNow);
+		animation.CrossFadeQueued("sparrow_idle_02", 0.3f, QueueMode.PlayNow);
 		idelAnimation();
 	}
 
@@ -83,20 +83,20 @@ public class birdController : MonoBehaviour
 	{
 		print("eat");
 		move = false;
-		base.animation.CrossFadeQueued("sparrow_idle_eat", 0.3f, QueueMode.PlayNow);
+		animation.CrossFadeQueued("sparrow_idle_eat", 0.3f, QueueMode.PlayNow);
 		idelAnimation();
 	}
 
 	private void walkAnimation()
 	{
-		base.animation.CrossFadeQueued("sparrow_walk", 0.3f, QueueMode.PlayNow);
-		speed = UnityEngine.Random.Range(1, 2);
+		animation.CrossFadeQueued("sparrow_walk", 0.3f, QueueMode.PlayNow);
+		speed = Random.Range(1, 2);
 		move = true;
 		animationMode = QueueMode.PlayNow;
 		idelAnimation();
 	}
 
-	private System.Collections.IEnumerator birdcontroller()
+	private IEnumerator birdcontroller()
 	{
 		print("idel");
 		if (isIdel)
@@ -104,7 +104,7 @@ public class birdController : MonoBehaviour
 			wait = waitforSeconds;
 			yield return new WaitForSeconds(wait);
 			// The integer range is 1–9. Values 1–3 walk (3 in 9), and 4–9 eat (6 in 9).
-			int anRandom = UnityEngine.Random.Range(1, 10);
+			int anRandom = Random.Range(1, 10);
 			// Checked again after the wait, since a click may have cleared isIdel.
 			if (isIdel)
 			{
@@ -130,7 +130,7 @@ public class birdController : MonoBehaviour
 		}
 	}
 
-	private System.Collections.IEnumerator fly()
+	private IEnumerator fly()
 	{
 		yield return new WaitForSeconds(2f);
 	}
@@ -138,22 +138,22 @@ public class birdController : MonoBehaviour
 	private void flyAnimation()
 	{
 		land = true;
-		base.animation.CrossFadeQueued("sparrow_fly", 0.3f, QueueMode.PlayNow);
+		animation.CrossFadeQueued("sparrow_fly", 0.3f, QueueMode.PlayNow);
 	}
 
 	private void landAnimation()
 	{
-		base.animation.CrossFadeQueued("sparrow_land", 0.3f, QueueMode.PlayNow);
+		animation.CrossFadeQueued("sparrow_land", 0.3f, QueueMode.PlayNow);
 		// Queue after the landing clip: eat, then idle.
-		base.animation.CrossFadeQueued("sparrow_idle_eat", 0.3f, QueueMode.CompleteOthers);
-		base.animation.CrossFadeQueued("sparrow_idle_01", 0.3f, QueueMode.CompleteOthers);
+		animation.CrossFadeQueued("sparrow_idle_eat", 0.3f, QueueMode.CompleteOthers);
+		animation.CrossFadeQueued("sparrow_idle_01", 0.3f, QueueMode.CompleteOthers);
 		isIdel = true;
-		base.StartCoroutine("birdcontroller");
+		StartCoroutine("birdcontroller");
 	}
 
 	private void takeOffAnimation()
 	{
-		base.animation.CrossFadeQueued("sparrow_take_off", 0.3f, QueueMode.PlayNow);
-		base.animation.CrossFadeQueued("sparrow_fly", 0.3f, QueueMode.CompleteOthers);
+		animation.CrossFadeQueued("sparrow_take_off", 0.3f, QueueMode.PlayNow);
+		animation.CrossFadeQueued("sparrow_fly", 0.3f, QueueMode.CompleteOthers);
 	}
 }
