@@ -136,7 +136,7 @@ public class EscalatorAI : MonoBehaviour {
             }
             else if (animalType == TypesOfAnimals.Rabbits && !OnClick)
             {
-                InvokeRepeating("LaunchProjectile", (float)Random.Range(5,10), (float)Random.Range(5,7));
+                InvokeRepeating("LaunchProjectile", Random.Range(5,10), Random.Range(5,7));
             }
 
         }
@@ -565,7 +565,7 @@ public class EscalatorAI : MonoBehaviour {
                     PlayOnClick();
                 }
                 CancelInvoke("LaunchProjectile");
-                InvokeRepeating("LaunchProjectile", (float)Random.Range(5, 10), (float)Random.Range(5, 10));
+                InvokeRepeating("LaunchProjectile", Random.Range(5, 10), Random.Range(5, 10));
             }
         }
     }

@@ -105,7 +105,7 @@ public class ScreenShotAndroid : MonoBehaviour {
 		
 		string myFolderLocation = folderPath;
 		// hh is the 12-hour hour; the counter suffix keeps names from one run apart.
-		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+filecounter.ToString()+((int)format == 0 ? ".png" : ".jpg");
+		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+filecounter.ToString()+(format == Format.PNG ? ".png" : ".jpg");
 		string destination = myFolderLocation+ fileName;
 		
 		if (File.Exists(origin))
@@ -114,7 +114,7 @@ public class ScreenShotAndroid : MonoBehaviour {
 			creatingFile = false;
 		}
 		
-		File.WriteAllBytes(destination,(int)format == 0 ? newTexture2D.EncodeToPNG() : newTexture2D.EncodeToJPG());
+		File.WriteAllBytes(destination,format == Format.PNG ? newTexture2D.EncodeToPNG() : newTexture2D.EncodeToJPG());
 		Destroy(newTexture2D);
 		
 		filecounter++;

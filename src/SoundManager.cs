@@ -114,7 +114,7 @@ public class SoundManager : MonoBehaviour
 	
 	
 	public void instant(AudioSource sound){
-		AudioSource soundPlaying = (AudioSource)Instantiate(sound);
+		Instantiate(sound);
 		
 		
 	}

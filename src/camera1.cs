@@ -119,7 +119,7 @@ public class camera1 : MonoBehaviour {
 
 		string myFolderLocation = folderPath;
 		// The counter suffix keeps names from one run apart, since hh repeats every 12 hours.
-		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+ filecounter.ToString()+ ((int)format == 0 ? ".png" : ".jpg");
+		fileName =DateTime.Now.ToString("yyyyMMdd_hhmmss")+ filecounter.ToString()+ (format == Format.PNG ? ".png" : ".jpg");
 		string destination = myFolderLocation +fileName;
 
 		  if (File.Exists(origin))
@@ -128,7 +128,7 @@ public class camera1 : MonoBehaviour {
 				creatingFile = false;
 		   }
 
-		File.WriteAllBytes(destination,(int)format == 0 ? newTexture2D.EncodeToPNG() : newTexture2D.EncodeToJPG());
+		File.WriteAllBytes(destination,format == Format.PNG ? newTexture2D.EncodeToPNG() : newTexture2D.EncodeToJPG());
 		Destroy(newTexture2D);
 
 		filecounter++;

@@ -79,7 +79,7 @@ public class wwww : MonoBehaviour
 		
 		// The name joins timestamp, "Lolo" and counter: with counter 3 and JPG it ends in
 		// "Lolo3.jpg".
-		myFilename =DateTime.Now.ToString("yyyyMMdd_hhmmss")+"Lolo"+ filecounter.ToString()+ ((int)format == 0 ? ".png" : ".jpg");
+		myFilename =DateTime.Now.ToString("yyyyMMdd_hhmmss")+"Lolo"+ filecounter.ToString()+ (format == Format.PNG ? ".png" : ".jpg");
 
 		string myDefaultLocation = Application.persistentDataPath + "/" + myFilename;
 		string myFolderLocation = Application.persistentDataPath+"/../../../../DCIM/Camera/";
