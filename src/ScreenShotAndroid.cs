@@ -45,8 +45,8 @@ public class ScreenShotAndroid : MonoBehaviour {
 		rectYPos=0;
 		rectWidth = Screen.width;
 		rectHeight = Screen.height;
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on while the app runs.
-		Screen.sleepTimeout = -1;
+		// The screen stays on while the app runs.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		win_x=0;
 		win_y=0;
 		windowRect = new Rect(rectXPos,rectYPos,rectWidth,rectHeight);

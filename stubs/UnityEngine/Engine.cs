@@ -320,6 +320,11 @@ namespace UnityEngine
 		public static bool lockCursor { get { return cursorLocked; } set { cursorLocked = value; Engine.Print("Screen.lockCursor = " + value); } }
 	}
 
+	public class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public class Application
 	{
 		/// <summary>Set by the host: &lt;root&gt;/Android/data/&lt;app&gt;/files, as on a phone.</summary>
